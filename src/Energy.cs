@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Energy : MonoBehaviour
+{
+    Transform player;
+    Text clickE;
+    bool drainEnergy;
+    GameObject currentEnergy;
+        EnergyBar energyBar;
+
+     
+    // Start is called before the first frame update
+    void Start()
+    {
+        energyBar=FindObjectOfType<EnergyBar>();
+        player=GameObject.FindGameObjectWithTag("Player").transform;
+        clickE=GameObject.FindGameObjectWithTag("clickE").GetComponent<Text>();
+    }
+    void Update()
+   {
+       
+        float mesafe = Vector2.Distance(player.localPosition,transform.localPosition);
+        // Works only while the player overlaps this pickup. E adds 10 energy and removes the
+        // pickup.
+        if(Input.GetKeyDown(KeyCode.E) && currentEnergy!=null )
+        {
+
+            Debug.Log("Pressing E");
+
+         energyBar.GainEnergy(10);
+         Destroy(gameObject);
+
+        }
+    }
+    private void OnTriggerEnter2D(Collider2D other) {
+         Debug.Log("ENTER");
+        if(other.gameObject.tag=="Player")
+        {
+            clickE.enabled=true;
+            currentEnergy=other.gameObject;
+           
+
+        }
+
+        
+    }
+    /// <summary>
+    /// The prompt text is shared by all pickups, so leaving any one of them hides it.
+    /// </summary>
+    void OnTriggerExit2D(Collider2D other){
+        Debug.Log("Exit");
+      clickE.enabled=false;
+       
+      currentEnergy=null;
+    }
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Leaderboard : MonoBehaviour
+{
+    public Text n1;
+    public Text n2;
+    public Text n3;
+    public Text n4;
+    public Text n5;
+    public Text s1;
+    public Text s2;
+    public Text s3;
+    public Text s4;
+    public Text s5;
+    string inputName;
+    public Text input;
+    ScoreManager lastScore;
+    public Text best;
+
+    void Awake() {
+        lastScore=GameObject.FindGameObjectWithTag("scripts").GetComponent<ScoreManager>();
+        // PlayerPrefs.GetInt returns 0 for a missing key, so the first run shows 0.
+        best.text="BEST: " + PlayerPrefs.GetInt("best1")+string.Empty;
+        
+
+     
+    }
+    public void Save()
+    {
+        inputName=input.text;
+       Control();
+    }
+    void Control()
+    {
+         // A new best moves the previous first name and score to second before storing the new
+         // ones.
+         if(lastScore.score>PlayerPrefs.GetInt("best1"))
+        {
+        PlayerPrefs.SetInt("best2",PlayerPrefs.GetInt("best1"));
+        PlayerPrefs.SetString("name2",PlayerPrefs.GetString("name1"));
+        PlayerPrefs.SetInt("best1",lastScore.score);
+        PlayerPrefs.SetString("name1",inputName);
+        
+        }
+        else
+        {
+            // The full table is refreshed only when the score is not a new best.
+            Printer();
+        }
+    }
+    void Printer(){
+
+        best.text="BEST: " + PlayerPrefs.GetInt("best1")+string.Empty;
+        n1.text=PlayerPrefs.GetString("name1");
+        n2.text=PlayerPrefs.GetString("name2");
+        n3.text=PlayerPrefs.GetString("name3");
+        n4.text=PlayerPrefs.GetString("name4");
+        n5.text=PlayerPrefs.GetString("name5");
+        s1.text=PlayerPrefs.GetInt("best1") + string.Empty;
+        s2.text=PlayerPrefs.GetInt("best2") + string.Empty;
+        s3.text=PlayerPrefs.GetInt("best3") + string.Empty;
+        s4.text=PlayerPrefs.GetInt("best4") + string.Empty;
+        s5.text=PlayerPrefs.GetInt("best5") + string.Empty;
+    }
+}
