@@ -34,6 +34,12 @@ public abstract class Play
 
     protected static IEnumerable<GameObject> Pickups() => Engine.scene.Where(g => g.activeInHierarchy && g.GetComponent<Energy>() != null);
 
+    protected static void ClearPickups()
+    {
+        foreach (var pickup in Pickups()) Object.Destroy(pickup);
+        Do("wait 0.05");
+    }
+
     /// <summary>A copy of the scene's enemy prefab (0: 100 health, 1: 150) or pickup prefab at a world place, as the spawners make them.</summary>
     protected static GameObject Place(GameObject prefab, float x, float y)
     {
@@ -191,6 +197,7 @@ public class Jobs : Play
         Do("wait 1.6");
         Assert.Equal(2, Pickups().Count());
         var prompt = GameObject.FindGameObjectWithTag("clickE").GetComponent<Text>();
+        ClearPickups();
         var pickup = Place(Find<EnergySpawn>().energyObj, 0, 0);
         Do("wait 0.05");
         Assert.True(prompt.enabled);
@@ -314,10 +321,13 @@ public class Rules : Play
     [Fact]
     public void EIgnoredWhenTouchingNoPickup()
     {
+        ClearPickups();
+        var pickup = Place(Find<EnergySpawn>().energyObj, 3, 0);
+        Do("wait 0.05");
         var energy = Bar.energy;
-        Do("key E");
+        Do("key E", "wait 0.05");
         Assert.InRange(Bar.energy, energy - 0.1, energy);
-        Assert.Single(Pickups());
+        Assert.Contains(pickup, Engine.scene);
     }
 
     [Fact]

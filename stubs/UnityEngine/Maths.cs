@@ -72,6 +72,6 @@ namespace UnityEngine
 
         public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
 
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * source.Next(0x1000001) / 0x1000000f;
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * source.Next(16777217) / 16777216f;
     }
 }

@@ -104,13 +104,12 @@ namespace UnityEngine
         internal object Send(string message, params object[] args) =>
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
 
-        public void StartCoroutine(string methodName) => Engine.Run(this, (IEnumerator)Send(methodName));
+        public void StartCoroutine(string methodName) => Engine.Advance(Engine.Run(this, (IEnumerator)Send(methodName), 0));
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Run(this, Repeat(methodName, time, repeatRate));
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Run(this, Repeat(methodName, repeatRate), time);
 
-        IEnumerator Repeat(string methodName, float time, float repeatRate)
+        IEnumerator Repeat(string methodName, float repeatRate)
         {
-            yield return new WaitForSeconds(time);
             for (;;)
             {
                 Send(methodName);
@@ -174,7 +173,7 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         static float fixedTime;
 
-        class Routine
+        internal class Routine
         {
             public MonoBehaviour owner;
             public IEnumerator steps;
@@ -229,15 +228,15 @@ namespace UnityEngine
             routines.RemoveAll(r => removed.Contains(r.owner.gameObject));
         }
 
-        internal static void Run(MonoBehaviour owner, IEnumerator steps)
+        internal static Routine Run(MonoBehaviour owner, IEnumerator steps, float delay)
         {
-            var routine = new Routine { owner = owner, steps = steps, due = Time.time };
+            var routine = new Routine { owner = owner, steps = steps, due = Time.time + delay };
             routines.Add(routine);
-            Advance(routine);
+            return routine;
         }
 
         /// <summary>Resumes a routine while its wait is over: WaitForSeconds in scaled time, anything else next frame.</summary>
-        static void Advance(Routine r)
+        internal static void Advance(Routine r)
         {
             while (r.due <= Time.time && r.owner.gameObject.activeInHierarchy)
             {
