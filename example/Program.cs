@@ -192,10 +192,8 @@ public static class Program
         enemy.AddComponent<Animator>();
         enemy.AddComponent<BoxCollider2D>();
         var stats = ScriptableObject.CreateInstance<EnemyStats>();
-        stats.enemyName = name;
         stats.enemyMaxHealt = health;
         stats.enemySpeed = speed;
-        stats.basicAttack = 10;
         stats.attackSpeed = attackSpeed;
         stats.deathSprite = new Sprite { name = "Dead" };
         stats.scoreValue = scoreValue;

@@ -13,7 +13,6 @@ public abstract class Play
     {
         PlayerPrefs.DeleteAll();
         Input.axes.Clear();
-        Input.mousePosition = default;
         Random.InitState(1);
         Program.Start(1);
         Do("wait 0.05");
@@ -40,7 +39,7 @@ public abstract class Play
         Do("wait 0.05");
     }
 
-    /// <summary>A copy of the scene's enemy prefab (0: 100 health, 1: 150) or pickup prefab at a world place, as the spawners make them.</summary>
+    /// <summary>Copies an enemy (0: 100 health, 1: 150) or pickup prefab to a world place, as the spawners do.</summary>
     protected static GameObject Place(GameObject prefab, float x, float y)
     {
         var copy = Object.Instantiate(prefab, default, default);

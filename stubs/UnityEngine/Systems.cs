@@ -78,17 +78,9 @@ namespace UnityEngine
 
         Vector3 View => new Vector3(2 * orthographicSize * pixelWidth / pixelHeight, 2 * orthographicSize, 1);
 
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 centre = transform.position, view = View;
-            return new Vector3((position.x - centre.x) / view.x + 0.5f, (position.y - centre.y) / view.y + 0.5f, position.z);
-        }
+        public Vector3 WorldToViewportPoint(Vector3 p) => new Vector3((p.x - transform.position.x) / View.x + 0.5f, (p.y - transform.position.y) / View.y + 0.5f, p.z);
 
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            Vector3 centre = transform.position, view = View;
-            return new Vector3(centre.x + (position.x - 0.5f) * view.x, centre.y + (position.y - 0.5f) * view.y, position.z);
-        }
+        public Vector3 ViewportToWorldPoint(Vector3 p) => new Vector3(transform.position.x + (p.x - 0.5f) * View.x, transform.position.y + (p.y - 0.5f) * View.y, p.z);
 
         public Vector3 ScreenToViewportPoint(Vector3 position) => new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z);
 
