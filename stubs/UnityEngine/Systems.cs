@@ -66,7 +66,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save() => File.WriteAllLines(file, prefs.Select(pair => pair.Key + "=" + pair.Value));
+        static void Save() => File.WriteAllLines(file, prefs.Select(pair => pair.Key + "=" + pair.Value));
     }
 
     /// <summary>Orthographic: the view is 2 * orthographicSize high, as wide as the pixels say, centred on the camera.</summary>
