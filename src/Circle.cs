@@ -22,6 +22,7 @@ public class Circle : MonoBehaviour
         {
             col.enabled=true;
            animator.SetBool("Open", true);
+           StopCoroutine("Closee");
            StartCoroutine("Closee");
             FindObjectOfType<EnergyBar>().LoseEnergy(70f);
 

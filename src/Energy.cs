@@ -50,8 +50,11 @@ public class Energy : MonoBehaviour
     /// </summary>
     void OnTriggerExit2D(Collider2D other){
         Debug.Log("Exit");
+        if(other.gameObject.tag=="Player")
+        {
       clickE.enabled=false;
        
       currentEnergy=null;
+        }
     }
 }

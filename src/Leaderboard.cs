@@ -33,21 +33,22 @@ public class Leaderboard : MonoBehaviour
     }
     void Control()
     {
-         // A new best moves the previous first name and score to second before storing the new
-         // ones.
-         if(lastScore.score>PlayerPrefs.GetInt("best1"))
+         // The score takes its place in the five: each lower name and score moves down one, and
+         // the fifth drops out. The full table is refreshed after.
+         int place=5;
+         while(place>1 && lastScore.score>PlayerPrefs.GetInt("best"+(place-1)))
         {
-        PlayerPrefs.SetInt("best2",PlayerPrefs.GetInt("best1"));
-        PlayerPrefs.SetString("name2",PlayerPrefs.GetString("name1"));
-        PlayerPrefs.SetInt("best1",lastScore.score);
-        PlayerPrefs.SetString("name1",inputName);
+        PlayerPrefs.SetInt("best"+place,PlayerPrefs.GetInt("best"+(place-1)));
+        PlayerPrefs.SetString("name"+place,PlayerPrefs.GetString("name"+(place-1)));
+        place--;
+        }
+         if(lastScore.score>PlayerPrefs.GetInt("best"+place))
+        {
+        PlayerPrefs.SetInt("best"+place,lastScore.score);
+        PlayerPrefs.SetString("name"+place,inputName);
         
         }
-        else
-        {
-            // The full table is refreshed only when the score is not a new best.
             Printer();
-        }
     }
     void Printer(){
 

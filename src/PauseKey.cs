@@ -14,7 +14,10 @@ public class PauseKey : MonoBehaviour
         if(GameIsPaused)
         {
               if(Input.GetKeyDown(KeyCode.M))
+              {
+                     Time.timeScale=1;
                      SceneManager.LoadScene(0);
+              }
         }
         // P toggles pause. timeScale 0 also stops energy drain and the spawn timers.
         if(Input.GetKeyDown(KeyCode.P))

@@ -236,6 +236,7 @@ public class Jobs : Play
         Assert.Equal(1, Time.timeScale);
         Do("key P", "key M");
         Assert.NotNull(Find<MenuManager>());
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -253,10 +254,14 @@ public class Jobs : Play
     [Fact]
     public void LeaderboardJob()
     {
+        PlayerPrefs.SetInt("best2", 20);
+        PlayerPrefs.SetString("name2", "dan");
         var board = GameOverWith(30, 50);
         Assert.Equal("BEST: 30", board.best.text);
         Do("button save");
-        Assert.Equal(new object[] { 50, "bob", 30, "ann" }, new object[] { PlayerPrefs.GetInt("best1"), PlayerPrefs.GetString("name1"), PlayerPrefs.GetInt("best2"), PlayerPrefs.GetString("name2") });
+        Find<ScoreManager>().score = 25;
+        Do("type cat", "button save");
+        Assert.Equal("bob 50 ann 30 cat 25 dan 20", string.Join(" ", Enumerable.Range(1, 4).Select(i => PlayerPrefs.GetString("name" + i) + " " + PlayerPrefs.GetInt("best" + i))));
     }
 }
 

@@ -104,7 +104,9 @@ namespace UnityEngine
         internal object Send(string message, params object[] args) =>
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
 
-        public void StartCoroutine(string methodName) => Engine.Advance(Engine.Run(this, (IEnumerator)Send(methodName), 0));
+        public void StartCoroutine(string methodName) => Engine.Advance(Engine.Run(this, (IEnumerator)Send(methodName), 0, methodName));
+
+        public void StopCoroutine(string methodName) => Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Run(this, Repeat(methodName, repeatRate), time);
 
@@ -169,13 +171,14 @@ namespace UnityEngine
         public static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<GameObject> doomed = new List<GameObject>();
         internal static int sceneToLoad = -1;
-        static readonly List<Routine> routines = new List<Routine>();
+        internal static readonly List<Routine> routines = new List<Routine>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         static float fixedTime;
 
         internal class Routine
         {
             public MonoBehaviour owner;
+            public string name;
             public IEnumerator steps;
             public float due;
         }
@@ -228,9 +231,9 @@ namespace UnityEngine
             routines.RemoveAll(r => removed.Contains(r.owner.gameObject));
         }
 
-        internal static Routine Run(MonoBehaviour owner, IEnumerator steps, float delay)
+        internal static Routine Run(MonoBehaviour owner, IEnumerator steps, float delay, string name = null)
         {
-            var routine = new Routine { owner = owner, steps = steps, due = Time.time + delay };
+            var routine = new Routine { owner = owner, name = name, steps = steps, due = Time.time + delay };
             routines.Add(routine);
             return routine;
         }
