@@ -2,21 +2,21 @@ using UnityEngine;
 
 public class EnemyAttack : MonoBehaviour
 {
-    float attackSpeed;
+    float attackTimer;
     public bool isAttacking;
     EnergyBar energyBar;
-    float currentSpeed;
+    float attackInterval;
     
 
     void Start()
     {
 
         isAttacking=false;
-        attackSpeed=GetComponent<EnemyMovement>().enemyStats.attackSpeed;
-        currentSpeed=attackSpeed;
-        // Zeroed so the first hit lands immediately. The stat is kept in currentSpeed as the
+        attackTimer=GetComponent<EnemyMovement>().enemyStats.attackSpeed;
+        attackInterval=attackTimer;
+        // Zeroed so the first hit lands immediately. The stat is kept in attackInterval as the
         // interval between hits.
-        attackSpeed=0;
+        attackTimer=0;
         energyBar = GameObject.FindGameObjectWithTag("EnergyBar").GetComponent<EnergyBar>();
 
         
@@ -25,12 +25,12 @@ public class EnemyAttack : MonoBehaviour
 
     void Update()
     {
-        if(isAttacking && attackSpeed<=0f)
+        if(isAttacking && attackTimer<=0f)
         {
             energyBar.LoseEnergy(10);
-            attackSpeed=currentSpeed;
+            attackTimer=attackInterval;
         }
-        attackSpeed-=Time.deltaTime;
+        attackTimer-=Time.deltaTime;
     }
 
 

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 public class TakeDamage : MonoBehaviour
 {
  
-    float healt;
-    Sprite deahtSpr;
+    float health;
+    Sprite deathSprite;
     EnemyMovement enemyMovement;
     int scoreValue;
     ScoreManager scoreManager;
@@ -15,9 +15,9 @@ public class TakeDamage : MonoBehaviour
       void Start()
     {
         scoreManager=GameObject.FindGameObjectWithTag("scripts").GetComponent<ScoreManager>();
-       healt=GetComponent<EnemyMovement>().enemyStats.enemyMaxHealt;
+       health=GetComponent<EnemyMovement>().enemyStats.enemyMaxHealt;
        enemyMovement=GetComponent<EnemyMovement>();
-       deahtSpr=GetComponent<EnemyMovement>().enemyStats.deathSprite;
+       deathSprite=GetComponent<EnemyMovement>().enemyStats.deathSprite;
        scoreValue=GetComponent<EnemyMovement>().enemyStats.scoreValue;
     }
 
@@ -27,8 +27,8 @@ public class TakeDamage : MonoBehaviour
     /// </summary>
     public void _TakeDamage(int _damage)
     {
-     healt=healt-_damage;       
-     if(healt<=0)
+     health=health-_damage;       
+     if(health<=0)
      {
         StartCoroutine("Destroy");
      }
@@ -43,7 +43,7 @@ public class TakeDamage : MonoBehaviour
 
       GetComponent<Animator>().enabled=false;
         GetComponent<BoxCollider2D>().enabled=false;
-       GetComponent<Image>().sprite=deahtSpr;
+       GetComponent<Image>().sprite=deathSprite;
        enemyMovement.enabled=false;
                 scoreManager.AddScore(scoreValue);
       
