@@ -15,13 +15,13 @@ public class Leaderboard : MonoBehaviour
     public Text s5;
     string inputName;
     public Text input;
-    ScoreManager lastScore;
+    ScoreManager scoreManager;
     public Text best;
 
     void Awake() {
-        lastScore=GameObject.FindGameObjectWithTag("scripts").GetComponent<ScoreManager>();
+        scoreManager=GameObject.FindGameObjectWithTag("scripts").GetComponent<ScoreManager>();
         // PlayerPrefs.GetInt returns 0 for a missing key, so the first run shows 0.
-        best.text="BEST: " + PlayerPrefs.GetInt("best1")+string.Empty;
+        best.text="BEST: " + PlayerPrefs.GetInt("best1");
         
 
      
@@ -36,15 +36,15 @@ public class Leaderboard : MonoBehaviour
          // The score takes its place in the five: each lower name and score moves down one, and
          // the fifth drops out. The full table is refreshed after.
          int place=5;
-         while(place>1 && lastScore.score>PlayerPrefs.GetInt("best"+(place-1)))
+         while(place>1 && scoreManager.score>PlayerPrefs.GetInt("best"+(place-1)))
         {
         PlayerPrefs.SetInt("best"+place,PlayerPrefs.GetInt("best"+(place-1)));
         PlayerPrefs.SetString("name"+place,PlayerPrefs.GetString("name"+(place-1)));
         place--;
         }
-         if(lastScore.score>PlayerPrefs.GetInt("best"+place))
+         if(scoreManager.score>PlayerPrefs.GetInt("best"+place))
         {
-        PlayerPrefs.SetInt("best"+place,lastScore.score);
+        PlayerPrefs.SetInt("best"+place,scoreManager.score);
         PlayerPrefs.SetString("name"+place,inputName);
         
         }
@@ -52,7 +52,7 @@ public class Leaderboard : MonoBehaviour
     }
     void Printer(){
 
-        best.text="BEST: " + PlayerPrefs.GetInt("best1")+string.Empty;
+        best.text="BEST: " + PlayerPrefs.GetInt("best1");
         n1.text=PlayerPrefs.GetString("name1");
         n2.text=PlayerPrefs.GetString("name2");
         n3.text=PlayerPrefs.GetString("name3");
