@@ -24,19 +24,19 @@ public class EnemyMovement : MonoBehaviour
 
     void FixedUpdate()
     {
-        float dis1=Vector2.Distance(transform.position,playerTransform.position);
+        float playerDistance=Vector2.Distance(transform.position,playerTransform.position);
         // Within 1.2 units the enemy stops and attacks. EnemyAttack drains energy while
         // isAttacking stays true.
-        if(dis1<=1.2f)
+        if(playerDistance<=1.2f)
          {
             enemyAttack.isAttacking=true;
             animator.SetBool("Attack",true);
             return;
      }
-     float distance=transform.localPosition.x-playerTransform.localPosition.x;
+     float xDistance=transform.localPosition.x-playerTransform.localPosition.x;
      // Faces the player: scale x is 1 when the player is to the left and -1 when it is to the
      // right.
-     if(distance>0)
+     if(xDistance>0)
      {
           transform.localScale=new Vector3(1,1,1);
 

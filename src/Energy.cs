@@ -6,7 +6,7 @@ public class Energy : MonoBehaviour
     Transform player;
     Text clickE;
     bool drainEnergy;
-    GameObject currentEnergy;
+    GameObject playerInReach;
         EnergyBar energyBar;
 
      
@@ -20,10 +20,9 @@ public class Energy : MonoBehaviour
     void Update()
    {
        
-        float mesafe = Vector2.Distance(player.localPosition,transform.localPosition);
         // Works only while the player overlaps this pickup. E adds 10 energy and removes the
         // pickup.
-        if(Input.GetKeyDown(KeyCode.E) && currentEnergy!=null )
+        if(Input.GetKeyDown(KeyCode.E) && playerInReach!=null )
         {
 
             Debug.Log("Pressing E");
@@ -38,7 +37,7 @@ public class Energy : MonoBehaviour
         if(other.gameObject.tag=="Player")
         {
             clickE.enabled=true;
-            currentEnergy=other.gameObject;
+            playerInReach=other.gameObject;
            
 
         }
@@ -54,7 +53,7 @@ public class Energy : MonoBehaviour
         {
       clickE.enabled=false;
        
-      currentEnergy=null;
+      playerInReach=null;
         }
     }
 }

@@ -3,14 +3,14 @@ using UnityEngine;
 public class EnergySpawn : MonoBehaviour
 {
     public RectTransform canvas;
-    Transform enmyTr;
+    Transform enemyPlace;
     public GameObject energyObj;
 
 
     // Start is called before the first frame update
     void Start()
     {
-        enmyTr=GameObject.FindGameObjectWithTag("Enemys").transform;
+        enemyPlace=GameObject.FindGameObjectWithTag("Enemys").transform;
         InvokeRepeating("SpawnEnergy",0,1.6f);
     }
     /// <summary>
@@ -26,7 +26,7 @@ public class EnergySpawn : MonoBehaviour
         float randomX=Random.Range(minCanvasX,maxCanvasX);
         float randomY=Random.Range(minCanvasY,maxCanvasY);
         GameObject energy=Instantiate(energyObj,transform.localPosition,transform.localRotation);
-        energy.transform.parent=enmyTr;
+        energy.transform.parent=enemyPlace;
         energy.transform.localPosition=new Vector3(randomX,randomY,0);
         energy.transform.localScale=new Vector3(1,1,1);
     }

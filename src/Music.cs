@@ -11,14 +11,14 @@ public class Music : MonoBehaviour
          aSource.Play();
      }
         // The first instance survives scene loads. Copies from reloaded scenes destroy themselves.
-        if(_object==null){
-            _object=this;
+        if(instance==null){
+            instance=this;
             DontDestroyOnLoad(this);
         }
-        else if(_object!=this)
+        else if(instance!=this)
            Destroy(gameObject); 
     }
 
-    static object _object=null;
+    static object instance=null;
    
 }
