@@ -29,11 +29,11 @@ public class Circle : MonoBehaviour
         }
     }
 
-     private void OnTriggerEnter2D(Collider2D col) {
+     private void OnTriggerEnter2D(Collider2D other) {
         Debug.Log("Enemyy");
         // Each enemy that enters while the area is open takes 100 damage.
-        if(col.gameObject.tag=="Enemy"){
-            col.GetComponent<TakeDamage>()._TakeDamage(100);
+        if(other.gameObject.tag=="Enemy"){
+            other.GetComponent<TakeDamage>()._TakeDamage(100);
            
         }
     }

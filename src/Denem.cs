@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class Denem : MonoBehaviour
 {
-    private float rotateSpeed;
+    private float speed;
      private Animator animator;
  
     // Start is called before the first frame update
     void Start()
     {
-        rotateSpeed=4;
+        speed=4;
         animator=GetComponent<Animator>();
     }
 
@@ -20,9 +20,9 @@ public class Denem : MonoBehaviour
     {
         float xKey = Input.GetAxis("Horizontal");
         float yKey = Input.GetAxis("Vertical");
-        float xPos = xKey * Time.deltaTime * rotateSpeed;
-        float yPos = yKey * Time.deltaTime * rotateSpeed;
-        transform.Translate(xPos,yPos,0);
+        float xMove = xKey * Time.deltaTime * speed;
+        float yMove = yKey * Time.deltaTime * speed;
+        transform.Translate(xMove,yMove,0);
 
       // The trip through viewport space clamps the position to 0..1 of the screen on both axes, so
       // the object cannot leave the visible area.

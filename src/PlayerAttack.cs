@@ -12,10 +12,10 @@ public class PlayerAttack : MonoBehaviour
             // Each click costs 10 energy and spawns one orb.
             FindObjectOfType<EnergyBar>().LoseEnergy(10f);
              aSource.Play();
-            Vector2 screenPoint=Camera.main.WorldToViewportPoint(transform.localPosition);
-            Vector2 screenPos=Camera.main.ScreenToViewportPoint(Input.mousePosition);
+            Vector2 playerPoint=Camera.main.WorldToViewportPoint(transform.localPosition);
+            Vector2 mousePoint=Camera.main.ScreenToViewportPoint(Input.mousePosition);
 
-            Vector2 offset=screenPos-screenPoint;
+            Vector2 offset=mousePoint-playerPoint;
 
             // The orb flies along its right axis, so copying this rotation aims it at the mouse.
             GameObject newOrb=Instantiate(orb,transform.localPosition,transform.localRotation);
