@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 public class Energy : MonoBehaviour
 {
-    Transform player;
     Text clickE;
     bool drainEnergy;
     GameObject playerInReach;
@@ -14,7 +13,6 @@ public class Energy : MonoBehaviour
     void Start()
     {
         energyBar=FindObjectOfType<EnergyBar>();
-        player=GameObject.FindGameObjectWithTag("Player").transform;
         clickE=GameObject.FindGameObjectWithTag("clickE").GetComponent<Text>();
     }
     void Update()
